@@ -1,0 +1,9 @@
+namespace taltaVel.Utilities.Launcher
+{
+    /// <summary>
+    /// Empty class with no members or behaviour.
+    /// </summary>
+    public class SelfTuner
+    {
+    }
+}
