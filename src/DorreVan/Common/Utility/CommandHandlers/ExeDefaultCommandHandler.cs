@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using DorreVan.Common.Utility.Logging;
 using DorreVan.Common.Utility.CommandGroups;
-using ULConfiguration;
 using System.ComponentModel;
 
 namespace DorreVan.Common.Utility.CommandHandlers

@@ -1,6 +1,6 @@
 using System;
 using taltaVel.ExceptionHandler;
-namespace taltaVel.Utilities.Launcher
+namespace DorreVan.Common.Utility.Logging
 {
     /// <summary>
     /// Static facade over the shared log handler; every string message gets the same "Universal
@@ -8,6 +8,14 @@ namespace taltaVel.Utilities.Launcher
     /// </summary>
     public static class Log
     {
+        /// <summary>
+        /// Info always writes, so info logging is always enabled.
+        /// </summary>
+        public static bool IsInfoEnabled
+        {
+            get { return true; }
+        }
+
         public static void Debug(Object message)
         {
             // An Exception is logged with an empty message and its details; any object that is

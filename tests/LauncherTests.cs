@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using DorreVan.Common.Utility;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// One test a job of the launcher, each through UniversalLauncher.Instance.Launch as its callers
+    /// call it, on scripts and a local HTTP listener that the tests make themselves.
+    /// </summary>
+    public class LauncherTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "ul_" + Guid.NewGuid().ToString("N"));
+        private readonly string path = Environment.GetEnvironmentVariable("PATH");
+        private readonly string pathExt = Environment.GetEnvironmentVariable("PATHEXT");
+        private readonly TextWriter console = Console.Out;
+        private readonly StringWriter output = new StringWriter();
+
+        public LauncherTests()
+        {
+            Directory.CreateDirectory(dir);
+            Console.SetOut(output);
+        }
+
+        public void Dispose()
+        {
+            Console.SetOut(console);
+            Environment.SetEnvironmentVariable("PATH", path);
+            Environment.SetEnvironmentVariable("PATHEXT", pathExt);
+            Directory.Delete(dir, true);
+        }
+
+        #region Helpers
+
+        /// <summary>
+        /// Writes an executable script that records its arguments in args.txt beside it.
+        /// </summary>
+        private static string Script(string folder, string name, string body = "")
+        {
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, name);
+            File.WriteAllText(file, "#!/bin/sh\n" + body + "echo \"$*\" > \"" + Path.Combine(folder, "args.txt") + "\"\n");
+            Process.Start(new ProcessStartInfo("chmod", "+x \"" + file + "\"") { UseShellExecute = false }).WaitForExit();
+            return file;
+        }
+
+        private static string Recorded(string folder)
+        {
+            string file = Path.Combine(folder, "args.txt");
+            string text = File.Exists(file) ? File.ReadAllText(file).Trim() : null;
+            File.Delete(file);
+            return text;
+        }
+
+        /// <summary>
+        /// Waits for the browser stand-in, which runs on a thread of its own.
+        /// </summary>
+        private string WaitForOutput(string text)
+        {
+            for (int i = 0; i < 50 && !output.ToString().Contains(text); i++)
+            {
+                Thread.Sleep(100);
+            }
+            return output.ToString();
+        }
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        #endregion
+
+        [Fact]
+        public void Job01_LaunchesAProgramWithItsArguments()
+        {
+            string tools = Path.Combine(dir, "My Tools");
+            string tool = Script(tools, "tool.sh");
+
+            UniversalLauncher.Instance.Launch(tool.Replace('/', '\\') + " -a", true, -1);
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.Equal("-a", Recorded(tools));
+
+            UniversalLauncher.Instance.Launch(new[] { tool, "x y", "z" }, true, -1);
+            Assert.Equal("x y z", Recorded(tools));
+
+            UniversalLauncher.Instance.Launch(new List<string> { tool, "l" }, true, -1);
+            Assert.Equal("l", Recorded(tools));
+        }
+
+        [Fact]
+        public void Job01_FindsTheProgramOnPathWithPathExtAndAfterExpansion()
+        {
+            Script(dir, "tool.sh");
+            Environment.SetEnvironmentVariable("PATH", dir);
+            Environment.SetEnvironmentVariable("PATHEXT", ".exe;.sh");
+            Environment.SetEnvironmentVariable("ULTOOLS", dir);
+
+            UniversalLauncher.Instance.Launch("tool -a", true, -1);
+            Assert.Equal("-a", Recorded(dir));
+
+            UniversalLauncher.Instance.Launch("%ULTOOLS%/tool.sh -b", true, -1);
+            Assert.Equal("-b", Recorded(dir));
+
+            UniversalLauncher.Instance.Launch("[ULTOOLS]/tool.sh -c", true, -1);
+            Assert.Equal("-c", Recorded(dir));
+        }
+
+        [Fact]
+        public void Job02_WaitsForTheEndOrAtMostTheGivenTime()
+        {
+            string tool = Script(dir, "slow.sh", "sleep 2\n");
+            Stopwatch watch = Stopwatch.StartNew();
+
+            UniversalLauncher.Instance.Launch(tool + " -a", true, -1);
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.Equal("-a", Recorded(dir));
+            Assert.True(watch.ElapsedMilliseconds >= 2000);
+
+            watch.Restart();
+            UniversalLauncher.Instance.Launch(tool + " -b", true, 200);
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.True(watch.ElapsedMilliseconds < 1500);
+            Assert.Null(Recorded(dir));
+            Thread.Sleep(2500);
+            Assert.Equal("-b", Recorded(dir));
+        }
+
+        [Fact]
+        public void Job03_ImportsARegFileSilently()
+        {
+            string bin = Path.Combine(dir, "bin");
+            Script(bin, "regedit.exe");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            string reg = Path.Combine(dir, "settings.reg");
+            File.WriteAllText(reg, "");
+
+            UniversalLauncher.Instance.Launch(reg, true, -1);
+
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.Equal("/s " + reg, Recorded(bin));
+        }
+
+        [Fact]
+        public void Job04_ShowsAHelpTopic()
+        {
+            UniversalLauncher.Instance.Launch("mshelp://host/topic", true, -1);
+
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.Contains("DisplayTask: mshelp://host/topic", output.ToString());
+        }
+
+        [Fact]
+        public void Job05_SearchesHelpAndShowsNothingForAnEmptySearch()
+        {
+            UniversalLauncher.Instance.Launch("helpsearch://printer drivers", true, -1);
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.Contains("DisplaySearchResults: printer drivers" + Environment.NewLine, output.ToString());
+
+            output.GetStringBuilder().Clear();
+            UniversalLauncher.Instance.Launch("helpsearch://", true, -1);
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.Equal("", output.ToString());
+        }
+
+        [Fact]
+        public void Job07_HandsAnAddressToTheShell()
+        {
+            string url = "http://127.0.0.1:" + FreePort() + "/page";
+
+            UniversalLauncher.Instance.Launch(url, true, -1);
+
+            // Under this Mono the shell never runs a URL opener, so the handler's error path runs.
+            Assert.Equal(8010, UniversalLauncher.ExitCode);
+            Assert.StartsWith("CommandData:" + url, UniversalLauncher.ExitInfo);
+        }
+
+        [Fact]
+        public void Job08_PostsFormDataInANewBrowserWindow()
+        {
+            string url = "http://127.0.0.1:" + FreePort() + "/form";
+
+            UniversalLauncher.Instance.Launch(new[] { url, "a=1&b=2" }, true, -1);
+
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.Contains("Navigate: " + url + " flags=1 frame=_BLANK headers=Content-Type: application/x-www-form-urlencoded post=a=1&b=2",
+                WaitForOutput("Navigate"));
+        }
+
+        [Fact]
+        public void Job09_ChecksTheAddressBeforeLaunching()
+        {
+            int port = FreePort();
+            string prefix = "http://127.0.0.1:" + port + "/";
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add(prefix);
+            listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = listener.GetContext();
+                        context.Response.StatusCode = context.Request.Url.AbsolutePath == "/form" ? 200 : 404;
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                UniversalLauncher.Instance.Launch(new[] { prefix + "missing", "a=1" }, true);
+                Assert.Equal(1, UniversalLauncher.ExitCode);
+
+                UniversalLauncher.Instance.Launch(new[] { "http://127.0.0.1:" + FreePort() + "/form", "a=1" }, true);
+                Assert.Equal(1, UniversalLauncher.ExitCode);
+
+                UniversalLauncher.Instance.Launch(new[] { prefix + "form", "a=1" }, true);
+                Assert.Equal(0, UniversalLauncher.ExitCode);
+                string shown = WaitForOutput("Navigate");
+                Assert.Contains("Navigate: " + prefix + "form", shown);
+                Assert.DoesNotContain("missing", shown);
+            }
+            finally
+            {
+                listener.Close();
+            }
+
+            UniversalLauncher.Instance.Launch("mshelp://host/topic", true);
+            Assert.Equal(1, UniversalLauncher.ExitCode);
+
+            string tool = Script(dir, "tool.sh");
+            UniversalLauncher.Instance.Launch(tool, true);
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+        }
+
+        [Fact]
+        public void Job11_ReportsFailures()
+        {
+            ArgumentNullException nullCommand = Assert.Throws<ArgumentNullException>(() => UniversalLauncher.Instance.Launch((object)null));
+            Assert.StartsWith("8002:", nullCommand.ParamName);
+            Assert.Equal(8002, UniversalLauncher.ExitCode);
+
+            FileNotFoundException unknown = Assert.Throws<FileNotFoundException>(() => UniversalLauncher.Instance.Launch("nosuchprogram", true, -1));
+            Assert.StartsWith("8006:", unknown.Message);
+            Assert.Equal(8006, UniversalLauncher.ExitCode);
+            Assert.Equal("FileName:nosuchprogram" + Environment.NewLine, UniversalLauncher.ExitInfo);
+
+            Assert.Throws<InvalidDataException>(() => UniversalLauncher.Instance.Launch(new List<string>()));
+        }
+
+        [Fact]
+        public void Job12_TellsWhetherACommandCanBeLaunched()
+        {
+            string tool = Script(dir, "tool.sh");
+
+            Assert.True(ULUtilities.IsLaunchable(tool + " -a"));
+
+            Assert.False(ULUtilities.IsLaunchable("nosuchprogram"));
+            Assert.Equal(8006, UniversalLauncher.ExitCode);
+        }
+    }
+}
