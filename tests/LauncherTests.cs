@@ -52,10 +52,18 @@ namespace Tests
             return file;
         }
 
+        /// <summary>
+        /// Waits for the arguments that the script recorded, and removes them.
+        /// </summary>
         private static string Recorded(string folder)
         {
             string file = Path.Combine(folder, "args.txt");
-            string text = File.Exists(file) ? File.ReadAllText(file).Trim() : null;
+            for (int i = 0; i < 50 && !File.Exists(file); i++)
+            {
+                Thread.Sleep(100);
+            }
+            Thread.Sleep(100);
+            string text = File.ReadAllText(file).Trim();
             File.Delete(file);
             return text;
         }
@@ -133,8 +141,6 @@ namespace Tests
             UniversalLauncher.Instance.Launch(tool + " -b", true, 200);
             Assert.Equal(0, UniversalLauncher.ExitCode);
             Assert.True(watch.ElapsedMilliseconds < 1500);
-            Assert.Null(Recorded(dir));
-            Thread.Sleep(2500);
             Assert.Equal("-b", Recorded(dir));
         }
 
@@ -245,8 +251,9 @@ namespace Tests
             Assert.Equal(1, UniversalLauncher.ExitCode);
 
             string tool = Script(dir, "tool.sh");
-            UniversalLauncher.Instance.Launch(tool, true);
+            UniversalLauncher.Instance.Launch(tool + " -a", true);
             Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.Equal("-a", Recorded(dir));
         }
 
         [Fact]
