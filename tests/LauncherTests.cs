@@ -106,6 +106,9 @@ namespace Tests
 
             UniversalLauncher.Instance.Launch(new List<string> { tool, "l" }, true, -1);
             Assert.Equal("l", Recorded(tools));
+
+            UniversalLauncher.Instance.Launch(tool + " a b c", true, -1);
+            Assert.Equal("a b c", Recorded(tools));
         }
 
         [Fact]
@@ -182,6 +185,16 @@ namespace Tests
         }
 
         [Fact]
+        public void Job06_ResolvesAWebSearchToItsGroupWhichStartsNothing()
+        {
+            UniversalLauncher.Instance.Launch("websearch://host/q", true, -1);
+
+            // Handed to the shell as an address, it would end in 8010 here (see Job07).
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.Equal("", output.ToString());
+        }
+
+        [Fact]
         public void Job07_HandsAnAddressToTheShell()
         {
             string url = "http://127.0.0.1:" + FreePort() + "/page";
@@ -191,6 +204,26 @@ namespace Tests
             // Under this Mono the shell never runs a URL opener, so the handler's error path runs.
             Assert.Equal(8010, UniversalLauncher.ExitCode);
             Assert.StartsWith("CommandData:" + url, UniversalLauncher.ExitInfo);
+        }
+
+        [Fact]
+        public void CommandGroupResolverNamesTheGroupOfEachCommand()
+        {
+            CommandGroupResolver resolver = new CommandGroupResolver();
+            string[][] cases =
+            {
+                new[] { "mshelp://host/topic", "HLP" },
+                new[] { "helpsearch://printer drivers", "HLPSEARCH" },
+                new[] { "websearch://host/q", "WEBSEARCH" },
+                new[] { "eccategory://Printers", "ECCATEGORY" },
+                new[] { "http://127.0.0.1/page", "WEBURL" },
+                new[] { "/bin/echo hello", "EXE" },
+            };
+            foreach (string[] item in cases)
+            {
+                object command = item[0];
+                Assert.Equal(item[1], resolver.Resolve(ref command).CommandGroupName);
+            }
         }
 
         [Fact]
@@ -276,7 +309,7 @@ namespace Tests
         {
             string tool = Script(dir, "tool.sh");
 
-            Assert.True(ULUtilities.IsLaunchable(tool + " -a"));
+            Assert.True(ULUtilities.IsLaunchable(tool + " a b c"));
 
             Assert.False(ULUtilities.IsLaunchable("nosuchprogram"));
             Assert.Equal(8006, UniversalLauncher.ExitCode);

@@ -229,7 +229,7 @@ namespace DorreVan.Common.Utility
         /// <returns> returns bool whether the input string is a websearch collection or not</returns>
         public static bool IsWebSearchGroup(string data)
         {
-            MatchCollection matches = Regex.Matches(data, Constants.RegexForHLPSEARCH, RegexOptions.IgnoreCase);
+            MatchCollection matches = Regex.Matches(data, Constants.RegexForWEBSEARCH, RegexOptions.IgnoreCase);
             if (matches.Count > 0)
             {
                 return true;
@@ -433,9 +433,10 @@ namespace DorreVan.Common.Utility
             }
             else if (tmpPath.IndexOf(Constants.SingleSpaceString) != -1)
             {
-                // No backslash: the whole text is tried on PATH first, then with tokens stripped
-                // from the end. For "notepad a.txt", the whole text fails, then "notepad" resolves
-                // through PATH and PATHEXT, leaving "a.txt" as the arguments.
+                // No backslash: the whole text is tried on PATH first, then with ever more tokens
+                // moved from the end into the arguments. For "notepad a.txt b.txt", "notepad a.txt"
+                // fails, then "notepad" resolves through PATH and PATHEXT, leaving "a.txt b.txt" as
+                // the arguments.
                 string[] splittedArr = SplitString(tmpPath, Constants.SingleSpaceString);
                 string modified_path = tmpPath;
 
@@ -445,10 +446,10 @@ namespace DorreVan.Common.Utility
                     for (int i = (splittedArr.Length - 1); i >= 0; i--)
                     {
 
-                        modified_path = tmpPath.Replace(splittedArr[i].Trim(), Constants.EmptyString).Trim();
                         // leftover starts null in this branch; concatenating null with a string
                         // treats it as empty.
-                        leftover = leftover + splittedArr[i].Trim() + Constants.SingleSpaceString;
+                        leftover = splittedArr[i].Trim() + Constants.SingleSpaceString + leftover;
+                        modified_path = tmpPath.Replace(leftover.Trim(), Constants.EmptyString).Trim();
                         executor = ResolveDefaultPath(modified_path);
 
                         if (executor != null)
@@ -626,8 +627,8 @@ namespace DorreVan.Common.Utility
                     {
                         for (int i = (splittedArr.Length - 1); i >= 0; i--)
                         {
-                            modified_path = tmpPath.Replace(splittedArr[i].Trim(), Constants.EmptyString).Trim();
-                            tmp_file_args = tmp_file_args + splittedArr[i].Trim() + Constants.SingleSpaceString;
+                            tmp_file_args = splittedArr[i].Trim() + Constants.SingleSpaceString + tmp_file_args;
+                            modified_path = tmpPath.Replace(tmp_file_args.Trim(), Constants.EmptyString).Trim();
                             strtmpPath = ResolveDefaultPath(modified_path);
 
                             if (strtmpPath != null)
