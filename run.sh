@@ -11,7 +11,7 @@ case "${1:-}" in
     test)
         dotnet build tests -c Release -nologo -v q
         packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
-        mono "$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" tests/bin/Release/net48/Tests.dll
+        mono "$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" tests/bin/Release/net48/Tests.dll -noshadow
         ;;
     example)
         shift

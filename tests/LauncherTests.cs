@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using DorreVan.Common.Utility;
 using Xunit;
@@ -35,6 +36,7 @@ namespace Tests
             Console.SetOut(console);
             Environment.SetEnvironmentVariable("PATH", path);
             Environment.SetEnvironmentVariable("PATHEXT", pathExt);
+            Environment.SetEnvironmentVariable("MAILSLOT_DIR", null);
             Directory.Delete(dir, true);
         }
 
@@ -287,6 +289,22 @@ namespace Tests
             UniversalLauncher.Instance.Launch(tool + " -a", true);
             Assert.Equal(0, UniversalLauncher.ExitCode);
             Assert.Equal("-a", Recorded(dir));
+        }
+
+        [Fact]
+        public void Job10_SendsTheRunningAppToASupportCategory()
+        {
+            Environment.SetEnvironmentVariable("MAILSLOT_DIR", dir);
+            string slot = Path.Combine(dir, "hp_advisor_mailslot");
+
+            UniversalLauncher.Instance.Launch("eccategory://Printers", true, -1);
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.False(File.Exists(slot));
+
+            File.WriteAllBytes(slot, new byte[0]);
+            UniversalLauncher.Instance.Launch("eccategory://Printers", true, -1);
+            Assert.Equal(0, UniversalLauncher.ExitCode);
+            Assert.Equal(Encoding.Unicode.GetBytes("ActivateRunningInstance category=Printers"), File.ReadAllBytes(slot));
         }
 
         [Fact]
