@@ -37,6 +37,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("PATH", path);
             Environment.SetEnvironmentVariable("PATHEXT", pathExt);
             Environment.SetEnvironmentVariable("MAILSLOT_DIR", null);
+            Environment.SetEnvironmentVariable("ULTOOLS", null);
             Directory.Delete(dir, true);
         }
 
