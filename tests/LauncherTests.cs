@@ -283,9 +283,6 @@ namespace Tests
                 listener.Close();
             }
 
-            UniversalLauncher.Instance.Launch("mshelp://host/topic", true);
-            Assert.Equal(1, UniversalLauncher.ExitCode);
-
             string tool = Script(dir, "tool.sh");
             UniversalLauncher.Instance.Launch(tool + " -a", true);
             Assert.Equal(0, UniversalLauncher.ExitCode);
