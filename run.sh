@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 if ! command -v mono >/dev/null; then
     apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel >/dev/null
 fi
-export MONO_IOMAP=all PATH="$PWD/stubs/bin:$PATH"
+export MONO_IOMAP=all PATH="$PWD/stubs/bin:$PATH" PATHEXT="${PATHEXT:-.sh;.exe}"
 case "${1:-}" in
     test)
         dotnet build tests -c Release -nologo -v q

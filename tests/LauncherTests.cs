@@ -100,9 +100,9 @@ namespace Tests
             string tools = Path.Combine(dir, "My Tools");
             string tool = Script(tools, "tool.sh");
 
-            UniversalLauncher.Instance.Launch(tool.Replace('/', '\\') + " -a", true, -1);
+            UniversalLauncher.Instance.Launch(tool.Replace('/', '\\') + " -a -b", true, -1);
             Assert.Equal(0, UniversalLauncher.ExitCode);
-            Assert.Equal("-a", Recorded(tools));
+            Assert.Equal("-a -b", Recorded(tools));
 
             UniversalLauncher.Instance.Launch(new[] { tool, "x y", "z" }, true, -1);
             Assert.Equal("x y z", Recorded(tools));
