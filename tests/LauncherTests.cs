@@ -118,6 +118,7 @@ namespace Tests
         public void Job01_FindsTheProgramOnPathWithPathExtAndAfterExpansion()
         {
             Script(dir, "tool.sh");
+            string join = Script(dir, "join.sh", "IFS='|'\n");
             Environment.SetEnvironmentVariable("PATH", dir);
             Environment.SetEnvironmentVariable("PATHEXT", ".exe;.sh");
             Environment.SetEnvironmentVariable("ULTOOLS", dir);
@@ -130,6 +131,12 @@ namespace Tests
 
             UniversalLauncher.Instance.Launch("[ULTOOLS]/tool.sh -c", true, -1);
             Assert.Equal("-c", Recorded(dir));
+
+            // An argument that expands to an existing file with a space in its name stays one.
+            Directory.CreateDirectory(Path.Combine(dir, "My Docs"));
+            File.WriteAllText(Path.Combine(dir, "My Docs", "a.txt"), "");
+            UniversalLauncher.Instance.Launch(new[] { join, "%ULTOOLS%/My Docs/a.txt", "z" }, true, -1);
+            Assert.Equal(dir + "/My Docs/a.txt|z", Recorded(dir));
         }
 
         [Fact]
@@ -148,6 +155,13 @@ namespace Tests
             Assert.Equal(0, UniversalLauncher.ExitCode);
             Assert.True(watch.ElapsedMilliseconds < 1500);
             Assert.Equal("-b", Recorded(dir));
+
+            // A waiting launch that fails leaves no wait behind for the next launch.
+            Assert.Throws<FileNotFoundException>(() => UniversalLauncher.Instance.Launch("nosuchprogram", true, -1));
+            watch.Restart();
+            UniversalLauncher.Instance.Launch(tool + " -c");
+            Assert.True(watch.ElapsedMilliseconds < 1500);
+            Assert.Equal("-c", Recorded(dir));
         }
 
         [Fact]

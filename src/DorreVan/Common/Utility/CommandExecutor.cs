@@ -63,9 +63,11 @@ namespace DorreVan.Common.Utility
                     {
                         for (int index = 1; index < cData.Length; index++)
                         {
-                            // An argument with a space and no quotes is quoted only when it names
-                            // an existing file. For example, C:\My Docs\a.txt becomes "C:\My
-                            // Docs\a.txt".
+                            // Environment variables are expanded first, so the File.Exists test
+                            // sees the expanded text. An argument with a space and no quotes is
+                            // quoted only when it names an existing file. For example, C:\My
+                            // Docs\a.txt becomes "C:\My Docs\a.txt".
+                            cData[index] = ULUtilities.ExpandEnvVariablesEx(cData[index]);
                             if (cData[index].IndexOf(Constants.SingleSpaceString) != -1
                                 && cData[index].IndexOf(Constants.QuotesCharacter) == -1
                                 && File.Exists(cData[index]))
@@ -79,10 +81,6 @@ namespace DorreVan.Common.Utility
                         {
                             arguments = arguments.Trim();
                         }
-
-                        // Environment variables are expanded after the quoting, so the File.Exists
-                        // test sees the unexpanded text.
-                        arguments = ULUtilities.ExpandEnvVariablesEx(arguments);
                         executeParams.Add(arguments);
                     }
 

@@ -107,7 +107,7 @@ namespace DorreVan.Common.Utility
         /// Used to encapsulate the native dll method information required for Wow64 RedirectionDisabler 
         ///</summary>
         [DllImport("kernel32.dll")]
-        public static extern bool Wow64DisableWow64FsRedirection(IntPtr handle);
+        public static extern bool Wow64DisableWow64FsRedirection(ref IntPtr oldValue);
 
         /// <summary>
         /// Used to encapsulate the native dll method information required for Wow64 RedirectionDisabler
@@ -344,7 +344,7 @@ namespace DorreVan.Common.Utility
                             if (i > 0 && i <= (splittedArr.Length - 1))
                             {
                                 leftover = splittedArr[i].Trim() + Constants.SingleSpaceString + leftover;
-                                modified_path = tmpPath.Replace(leftover.Trim(), Constants.EmptyString).Trim();
+                                modified_path = tmpPath.Substring(0, tmpPath.Length - leftover.Trim().Length).Trim();
                             }
 
                             // Quotes become spaces and are trimmed away before each existence
@@ -449,7 +449,7 @@ namespace DorreVan.Common.Utility
                         // leftover starts null in this branch; concatenating null with a string
                         // treats it as empty.
                         leftover = splittedArr[i].Trim() + Constants.SingleSpaceString + leftover;
-                        modified_path = tmpPath.Replace(leftover.Trim(), Constants.EmptyString).Trim();
+                        modified_path = tmpPath.Substring(0, tmpPath.Length - leftover.Trim().Length).Trim();
                         executor = ResolveDefaultPath(modified_path);
 
                         if (executor != null)
@@ -560,7 +560,7 @@ namespace DorreVan.Common.Utility
                                 if (i > 0 && i <= (splittedArr.Length - 1))
                                 {
                                     tmp_file_args = splittedArr[i].Trim() + Constants.SingleSpaceString + tmp_file_args;
-                                    modified_path = tmpPath.Replace(tmp_file_args.Trim(), Constants.EmptyString).Trim();
+                                    modified_path = tmpPath.Substring(0, tmpPath.Length - tmp_file_args.Trim().Length).Trim();
                                 }
 
                                 if (File.Exists(modified_path.Replace(Constants.QuotesCharacter, Constants.SingleSpaceString).Trim()))
@@ -585,7 +585,7 @@ namespace DorreVan.Common.Utility
                                     break;
                                 }
 
-                                if (modified_path.IndexOf(Constants.ProgramFiles) != -1 && Is64bitOS)
+                                if (modified_path.IndexOf(Constants.ProgramFilesWow64Mode) < 0 && Is64bitOS)
                                 {
                                     string modified_tmpPath = modified_path.Replace(Constants.ProgramFiles, Constants.ProgramFilesWow64Mode).Trim();
                                     extension = null;
@@ -600,6 +600,17 @@ namespace DorreVan.Common.Utility
                                     {
 
                                         strtmpPath = modified_tmpPath + extension;
+                                        file_args = tmp_file_args.Trim();
+                                        break;
+                                    }
+                                }
+                                // The reverse swap, as in FileResolver.
+                                if (modified_path.IndexOf(Constants.ProgramFilesWow64Mode) != -1 && Is64bitOS && !File.Exists(modified_path.Replace(Constants.QuotesCharacter, Constants.SingleSpaceString).Trim()))
+                                {
+                                    string modified_tmpPath = modified_path.Replace(Constants.ProgramFilesWow64Mode, Constants.ProgramFiles).Trim();
+                                    if (File.Exists(modified_tmpPath.Replace(Constants.QuotesCharacter, Constants.SingleSpaceString).Trim()))
+                                    {
+                                        strtmpPath = modified_tmpPath;
                                         file_args = tmp_file_args.Trim();
                                         break;
                                     }
@@ -628,7 +639,7 @@ namespace DorreVan.Common.Utility
                         for (int i = (splittedArr.Length - 1); i >= 0; i--)
                         {
                             tmp_file_args = splittedArr[i].Trim() + Constants.SingleSpaceString + tmp_file_args;
-                            modified_path = tmpPath.Replace(tmp_file_args.Trim(), Constants.EmptyString).Trim();
+                            modified_path = tmpPath.Substring(0, tmpPath.Length - tmp_file_args.Trim().Length).Trim();
                             strtmpPath = ResolveDefaultPath(modified_path);
 
                             if (strtmpPath != null)
@@ -769,10 +780,11 @@ namespace DorreVan.Common.Utility
         {
             List<string> pathExts = new List<string>();
 
-            // PATHEXT must be set. Its entries are joined with the SingleBar constant into one
-            // pattern, and every match in data is returned in order, repeats included.
-            string regexStr = Environment.GetEnvironmentVariable(Constants.PathExt).Replace(Constants.SemiColonCharacter, Constants.SingleBar);
-            MatchCollection matches = Regex.Matches(data, regexStr);
+            // PATHEXT must be set. Its entries, taken as literal text, are joined with the
+            // SingleBar constant into one pattern, and every match in data, in any case, is
+            // returned in order, repeats included.
+            string regexStr = Regex.Escape(Environment.GetEnvironmentVariable(Constants.PathExt)).Replace(Constants.SemiColonCharacter, Constants.SingleBar);
+            MatchCollection matches = Regex.Matches(data, regexStr, RegexOptions.IgnoreCase);
 
             foreach (Match item in matches)
             {
@@ -808,7 +820,7 @@ namespace DorreVan.Common.Utility
             {
                 string strKey = item.Key.ToString();
                 string strValue = item.Value.ToString();
-                substrCount = ULUtilities.SubStringCountOf(strRetValue, strKey);
+                substrCount = ULUtilities.SubStringCountOf(strRetValue, Regex.Escape(strKey));
                 if (substrCount != 0)
                 {
                     for (int j = 0; j < substrCount; j++)
@@ -824,13 +836,10 @@ namespace DorreVan.Common.Utility
                         {
                             if ((strRetValue.Substring(indexOfStrKey - 1, 1).IndexOfAny(startDels)) != -1 && (strRetValue.Substring(indexOfStrKey + strKey.Length, 1).IndexOfAny(endDels)) != -1)
                             {
-                                // Once a replacement happens, everything in the text except the
-                                // inserted value is lowercased.
-                                strRetValue = strRetValue.ToLowerInvariant().Replace(strKey.ToLowerInvariant(), strValue);
-                                int sInd = strRetValue.IndexOf(strValue);
-                                strRetValue = strRetValue.Remove(sInd - 1, 1);
-                                sInd = strRetValue.IndexOf(strValue);
-                                strRetValue = strRetValue.Remove(sInd + strValue.Length, 1);
+                                // Only this wrapped name and its two wrapping characters are
+                                // replaced. Once a replacement happens, everything in the text
+                                // except the inserted value is lowercased.
+                                strRetValue = strRetValue.ToLowerInvariant().Remove(indexOfStrKey - 1, strKey.Length + 2).Insert(indexOfStrKey - 1, strValue);
                             }
                         }
 
@@ -1070,12 +1079,18 @@ namespace DorreVan.Common.Utility
         public static bool Launchx64(string path, string parmeters)
         {
             bool success = true;
+            IntPtr oldValue = IntPtr.Zero;
 
             try
             {
-                if (!Wow64DisableWow64FsRedirection((IntPtr)Thread.CurrentThread.ManagedThreadId))
+                // Launches only once redirection is off, so System32 is the real one.
+                if (Wow64DisableWow64FsRedirection(ref oldValue))
                 {
                     ShellLaunch(path, parmeters);
+                }
+                else
+                {
+                    success = false;
                 }
             }
             catch

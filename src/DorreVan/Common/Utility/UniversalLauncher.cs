@@ -137,11 +137,10 @@ namespace DorreVan.Common.Utility
             }
             else
             {
-                // In this branch exitInfo is not reset first, so text left by an earlier launch
-                // follows the null-argument message. The exception text carries the code, the
-                // colon separator and exitInfo.
+                // exitInfo holds only the null-argument message, not text left by an earlier
+                // launch. The exception text carries the code, the colon separator and exitInfo.
                 exitCode = 8002;
-                exitInfo = Constants.NullArgumentMessage + Environment.NewLine + exitInfo;
+                exitInfo = Constants.NullArgumentMessage + Environment.NewLine;
                 Log.Info("throwing ArgumentNullException with Details:" + exitCode + Constants.ColonString + exitInfo);
                 throw new ArgumentNullException(exitCode + Constants.ColonString + exitInfo);
             }
@@ -167,7 +166,7 @@ namespace DorreVan.Common.Utility
             else
             {
                 exitCode = 8002;
-                exitInfo = Constants.NullArgumentMessage + Environment.NewLine + exitInfo;
+                exitInfo = Constants.NullArgumentMessage + Environment.NewLine;
                 Log.Info("throwing ArgumentNullException with Details:" + exitCode + Constants.ColonString + exitInfo);
                 throw new ArgumentNullException(exitCode + Constants.ColonString + exitInfo);
             }
@@ -202,19 +201,24 @@ namespace DorreVan.Common.Utility
                 }
 
                 workflowManager = new ULWorkflowManager();
-                workflowManager.ExecuteWorkflow(ref commandData);
-
-
-                //Reset waitForExit and timeToWait Variables to their Default Values.
-                UniversalLauncher.waitForExit = false;
-                // Put back to defaults so a later one- or two-argument Launch, which never sets
-                // them, does not inherit this call's wait settings.
-                UniversalLauncher.timeToWait = -1;
+                try
+                {
+                    workflowManager.ExecuteWorkflow(ref commandData);
+                }
+                finally
+                {
+                    //Reset waitForExit and timeToWait Variables to their Default Values.
+                    UniversalLauncher.waitForExit = false;
+                    // Put back to defaults, also when the workflow throws, so a later one- or
+                    // two-argument Launch, which never sets them, does not inherit this call's
+                    // wait settings.
+                    UniversalLauncher.timeToWait = -1;
+                }
             }
             else
             {
                 exitCode = 8002;
-                exitInfo = Constants.NullArgumentMessage + Environment.NewLine + exitInfo;
+                exitInfo = Constants.NullArgumentMessage + Environment.NewLine;
                 Log.Info("commandData is null, throwing ArgumentNullException..." + exitCode + Constants.ColonString + exitInfo);
                 throw new ArgumentNullException(exitCode + Constants.ColonString + exitInfo);
             }

@@ -65,9 +65,10 @@ namespace taltaVel.Utilities.Launcher
                     {
                         for (int i = 1; i < commandDataArray.Length; i++)
                         {
-                            // Only an argument that has spaces, has no quotes and names an
-                            // existing file gets wrapped in quotes, so "C:\My File.txt" stays one
-                            // argument.
+                            // Environment variables are expanded first. Only an argument that has
+                            // spaces, has no quotes and names an existing file gets wrapped in
+                            // quotes, so "C:\My File.txt" stays one argument.
+                            commandDataArray[i] = ULUtilities.ExpandEnvVariablesEx(commandDataArray[i]);
                             if ((commandDataArray[i].IndexOf(Constants.SingleSpaceString) != -1) &&
                                 (commandDataArray[i].IndexOf(Constants.QuotesCharacter) == -1))
                             {
@@ -90,7 +91,6 @@ namespace taltaVel.Utilities.Launcher
                             arguments = arguments.Trim();
                         }
 
-                        arguments = ULUtilities.ExpandEnvVariablesEx(arguments);
                         commandDataList.Add(arguments);
                     }
                     // The result has the form [file, joined arguments], which

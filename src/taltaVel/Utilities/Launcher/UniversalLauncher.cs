@@ -89,10 +89,10 @@ namespace taltaVel.Utilities.Launcher
             }
             else
             {
-                // ExitInfo was not reset on this path, so the message is prepended to whatever the
-                // previous launch left.
+                // ExitInfo holds only the null-argument message, not what the previous launch
+                // left.
                 UniversalLauncher.exitCode = 8002; //"Exception Code for Arg Null exception";
-                UniversalLauncher.exitInfo = Constants.NullArgumentMessage + System.Environment.NewLine + UniversalLauncher.exitInfo;
+                UniversalLauncher.exitInfo = Constants.NullArgumentMessage + System.Environment.NewLine;
                 Log.Info("throwing ArgumentNullException with Details:" +
                      UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo);
 
@@ -123,7 +123,7 @@ namespace taltaVel.Utilities.Launcher
             else
             {
                 UniversalLauncher.exitCode = 8002; //"Exception Code for Arg Null exception";
-                UniversalLauncher.exitInfo = Constants.NullArgumentMessage + System.Environment.NewLine + UniversalLauncher.exitInfo;
+                UniversalLauncher.exitInfo = Constants.NullArgumentMessage + System.Environment.NewLine;
                 Log.Info("throwing ArgumentNullException with Details:" +
                      UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo);
 
@@ -151,16 +151,22 @@ namespace taltaVel.Utilities.Launcher
                 UniversalLauncher.timeToWait = waitForExit ? timeToWait : -1;
 
                 workflowManager = new ULWorkflowManager();
-                workflowManager.ExecuteWorkflow(ref commandData);
-                // Restored to the defaults so later Launch overloads do not inherit the wait; this
-                // restore is skipped if the workflow throws.
-                UniversalLauncher.waitForExit = false;
-                UniversalLauncher.timeToWait = -1;
+                try
+                {
+                    workflowManager.ExecuteWorkflow(ref commandData);
+                }
+                finally
+                {
+                    // Restored to the defaults, also when the workflow throws, so later Launch
+                    // overloads do not inherit the wait.
+                    UniversalLauncher.waitForExit = false;
+                    UniversalLauncher.timeToWait = -1;
+                }
             }
             else
             {
                 UniversalLauncher.exitCode = 8002;
-                UniversalLauncher.exitInfo = Constants.NullArgumentMessage + System.Environment.NewLine + UniversalLauncher.exitInfo;
+                UniversalLauncher.exitInfo = Constants.NullArgumentMessage + System.Environment.NewLine;
                 Log.Info("commandData is null, throwing ArgumentNullException..." +
                     UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo);
 

@@ -14,11 +14,10 @@ namespace DorreVan.Common.Utility.CommandHandlers
         #region ICommandHandler Members
 
         private ICommandGroup _commandGroup;
-        private BackgroundWorker launchWorker;
 
         /// <summary>
         /// Launches executeParams[0] with optional arguments [1]. It first tries without the shell,
-        /// then with it, then on 64-bit Windows by a sysnative-to-system32 path swap on a worker.
+        /// then with it, then on 64-bit Windows by a sysnative-to-system32 path swap.
         /// </summary>
         public override void Execute(ref object commandData)
         {
@@ -62,9 +61,8 @@ namespace DorreVan.Common.Utility.CommandHandlers
 
                     psi.UseShellExecute = false;
 
-                    // A .reg file runs silently through regedit. This is a substring test, so .reg
-                    // anywhere in the name matches.
-                    if (psi.FileName.ToLowerInvariant().IndexOf(Constants.RegFileExtension) != -1)
+                    // A .reg file, quoted or not, runs silently through regedit.
+                    if (psi.FileName.ToLowerInvariant().Trim('"').EndsWith(Constants.RegFileExtension))
                     {
                         psi.Arguments = Constants.SilentSwitch + Constants.SingleSpaceString + psi.FileName;
                         psi.FileName = Constants.RegeditExe;
@@ -91,6 +89,7 @@ namespace DorreVan.Common.Utility.CommandHandlers
                             proc.WaitForExit();
                         }
                     }
+                    proc.Dispose();
 
                     //Timeout conditions or successfull.
                     Log.Info(" UniversalLauncher.exitCode is =" + (int)Constants.ExitCodeUL.Success);
@@ -130,6 +129,7 @@ namespace DorreVan.Common.Utility.CommandHandlers
                             }
 
                         }
+                        proc.Dispose();
 
                         //Timeout conditions or successfull.
                         UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.Success;
@@ -142,12 +142,6 @@ namespace DorreVan.Common.Utility.CommandHandlers
                             // retries with system32 through Launchx64.
                             if (psi.FileName != null && psi.FileName.Trim() != string.Empty && psi.FileName.IndexOf(Constants.Sysnative) != -1)
                             {
-                                if (launchWorker == null)
-                                {
-                                    launchWorker = new BackgroundWorker();
-                                    launchWorker.DoWork += new DoWorkEventHandler(_launchx64_DoWork);
-                                }
-
                                 string[] launchParams = new string[2];
                                 psi.FileName = psi.FileName.Replace(Constants.Sysnative, Constants.System32);
                                 if (psi.Arguments != null && psi.Arguments.Trim() != string.Empty)
@@ -161,10 +155,9 @@ namespace DorreVan.Common.Utility.CommandHandlers
                                     launchParams[1] = null;
                                 }
 
-                                // The worker runs asynchronously, so a failure there is not caught
-                                // here and exitCode may already be stale.
-                                launchWorker.RunWorkerAsync(launchParams);
-                                
+                                // Runs on this thread, so a failure sets exitCode and throws
+                                // before Execute returns.
+                                _launchx64_DoWork(this, new DoWorkEventArgs(launchParams));
                             }
                             else
                             {
@@ -221,7 +214,7 @@ namespace DorreVan.Common.Utility.CommandHandlers
         }
 
         /// <summary>
-        /// Runs on a BackgroundWorker thread. Whitespace-only arguments are passed as null.
+        /// Runs on the calling thread. Whitespace-only arguments are passed as null.
         /// </summary>
         private void _launchx64_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -230,13 +223,20 @@ namespace DorreVan.Common.Utility.CommandHandlers
                 string[] args = e.Argument as string[];
                 try
                 {
+                    bool launched;
                     if (args[1] != null && args[1].Trim() != string.Empty)
                     {
-                        ULUtilities.Launchx64(args[0], args[1]);
+                        launched = ULUtilities.Launchx64(args[0], args[1]);
                     }
                     else
                     {
-                        ULUtilities.Launchx64(args[0],null);
+                        launched = ULUtilities.Launchx64(args[0],null);
+                    }
+
+                    // Launchx64 reports a failed launch by returning false.
+                    if (!launched)
+                    {
+                        throw new Win32Exception();
                     }
                 }
                 catch (Exception)
@@ -247,8 +247,7 @@ namespace DorreVan.Common.Utility.CommandHandlers
                     + Constants.SingleSpaceString + Constants.ArgumentsStr + (args[1] != null ? args[1] : Constants.NoArguments)
                     + System.Environment.NewLine + UniversalLauncher.exitInfo;
 
-                    // A throw inside DoWork is captured by BackgroundWorker into the completion
-                    // result. No RunWorkerCompleted handler is attached here.
+                    // The throw reaches the caller of Execute.
                     throw new Exception(UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo + Constants.ColonString + UniversalLauncher.exitInfo);
                 }
             }

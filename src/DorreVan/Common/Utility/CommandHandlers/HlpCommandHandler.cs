@@ -30,9 +30,9 @@ namespace DorreVan.Common.Utility.CommandHandlers
                     helpCommand = commandData.ToString();
                 }
 
-                // Null passes this check and goes to DisplayTask. Only the empty string raises
-                // ArgumentException, which leads to HelpLaunchFailed.
-                if (helpCommand != string.Empty)
+                // Null or the empty string raises ArgumentException, which leads to
+                // HelpLaunchFailed.
+                if (!string.IsNullOrEmpty(helpCommand))
                 {
                     
                     HelpPane.HxHelpPane HelpPane = new HelpPane.HxHelpPaneClass();

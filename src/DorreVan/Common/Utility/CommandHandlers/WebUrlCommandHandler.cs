@@ -20,6 +20,7 @@ namespace DorreVan.Common.Utility.CommandHandlers
         private object oFrame;
         private object vPost;
         private object vHeader;
+        private Exception navigationError;
 
         /// <summary>
         /// One element opens the address through the shell. Two or more post data[1] as form data
@@ -52,11 +53,16 @@ namespace DorreVan.Common.Utility.CommandHandlers
                             // kept as they are.
                             vPost = System.Text.Encoding.ASCII.GetBytes(data[1]);
 
-                            // Navigation runs on a separate thread, so its failures never reach
-                            // this catch. WebNavigate handles them itself, and exitCode is not set
-                            // for them.
+                            // Navigation runs on a separate thread and is waited for. A failure
+                            // that the policy propagates is thrown here, so this catch sets
+                            // exitCode for it.
                             Thread navigationThread = new Thread(new ThreadStart(WebNavigate));
                             navigationThread.Start();
+                            navigationThread.Join();
+                            if (navigationError != null)
+                            {
+                                throw navigationError;
+                            }
                         }
                     }
                 }
@@ -110,8 +116,9 @@ namespace DorreVan.Common.Utility.CommandHandlers
                 {
                     Log.Info("WebNavigate() failed, throwing Exception...Exit Info:" + UniversalLauncher.ExitInfo);
                     
-                    // An exception thrown on this thread is not caught by Execute.
-                    throw new Exception("WebNavigate() failed !", e);
+                    // Kept for Execute to throw, since an exception thrown on this thread would
+                    // end the process.
+                    navigationError = new Exception("WebNavigate() failed !", e);
                 }
             }
         }

@@ -35,7 +35,7 @@ namespace DorreVan.Common.Utility.Rules
         /// <returns>returns true is goes fine, otherwise throws exception.</returns>
         public bool ULFileReadPermissionRule()
         {
-            FileIOPermission fileReadPermission = new FileIOPermission(PermissionState.Unrestricted);
+            FileIOPermission fileReadPermission = new FileIOPermission(PermissionState.None);
             fileReadPermission.AllLocalFiles = FileIOPermissionAccess.Read;
 
             try

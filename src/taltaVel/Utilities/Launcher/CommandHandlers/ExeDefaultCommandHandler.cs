@@ -16,8 +16,6 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
     {
         private ICommandGroup _commandGroup;
 
-        BackgroundWorker launchWorker;
-
         public override void Execute(ref object commandData)
         {
             // Data in string[] form is only logged, so only the List<String> from CommandExecutor
@@ -62,7 +60,7 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                         // retry below.
                         psi.UseShellExecute = false;
                         //add /s to suppress the confirm message box
-                        if (psi.FileName.ToLowerInvariant().IndexOf(Constants.RegFileExtension) != -1)
+                        if (psi.FileName.ToLowerInvariant().Trim('"').EndsWith(Constants.RegFileExtension))
                         {
                             // Any arguments given are replaced, e.g. "a.reg" runs as "regedit.exe
                             // /s a.reg".
@@ -91,6 +89,7 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                                 process.WaitForExit();
                             }
                         }
+                        process.Dispose();
                         Log.Info(" UniversalLauncher.exitCode is =" + (int)Constants.ExitCodeUL.Success);
                         UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.Success;
                     }
@@ -130,6 +129,7 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                                     process.WaitForExit();
                                 }
                             }
+                            process.Dispose();
 
                             UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.Success;
                         }
@@ -141,14 +141,6 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                                 && (psi.FileName.Trim() != String.Empty)
                                 && (psi.FileName.IndexOf(Constants.Sysnative) != -1))
                             {
-                                // The worker is created once per handler, and the DoWork handler
-                                // is attached only that one time.
-                                if (launchWorker == null)
-                                {
-                                    launchWorker = new BackgroundWorker();
-                                    launchWorker.DoWork +=
-                                        new DoWorkEventHandler(_launchx64_DoWork);
-                                }
                                 string[] fileArguments = new string[2];
                                 psi.FileName = psi.FileName.Replace(Constants.Sysnative, Constants.System32);
 
@@ -162,10 +154,9 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                                     fileArguments[0] = psi.FileName;
                                     fileArguments[1] = null;
                                 }
-                                // Runs asynchronously and is not awaited, so the exit code is not
-                                // set by this path before Execute returns.
-                                launchWorker.RunWorkerAsync(fileArguments);
-                                
+                                // Runs on this thread, so a failure sets the exit code and throws
+                                // before Execute returns.
+                                _launchx64_DoWork(this, new DoWorkEventArgs(fileArguments));
                             }
                             else
                             {
@@ -202,8 +193,7 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
         }
 
         /// <summary>
-        /// Runs on a worker thread, so exceptions thrown here end up in the worker's completion
-        /// result and do not reach Execute.
+        /// Runs on the calling thread, so exceptions thrown here reach the caller of Execute.
         /// </summary>
         void _launchx64_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -213,13 +203,20 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                 try
                 {
                     // Empty or whitespace arguments are passed as null.
+                    Boolean launched;
                     if(fileArguments[1] != null && fileArguments[1].Trim() != String.Empty)
                     {
-                        ULUtilities.Launchx64(fileArguments[0], fileArguments[1]);
+                        launched = ULUtilities.Launchx64(fileArguments[0], fileArguments[1]);
                     }
                     else
                     {
-                        ULUtilities.Launchx64(fileArguments[0], null);
+                        launched = ULUtilities.Launchx64(fileArguments[0], null);
+                    }
+
+                    // Launchx64 reports a failed launch by returning false.
+                    if (!launched)
+                    {
+                        throw new Win32Exception();
                     }
                 }
                 catch (Exception)

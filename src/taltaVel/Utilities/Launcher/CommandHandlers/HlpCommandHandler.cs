@@ -28,8 +28,8 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                     helpCommand = commandData.ToString();
                 }
 
-                // Null passes this test, and DisplayTask then receives null.
-                if(helpCommand != String.Empty)
+                // Null fails this test like the empty string, so DisplayTask never receives null.
+                if(!String.IsNullOrEmpty(helpCommand))
                 {
                     IHxHelpPane hxhelppane = new HxHelpPaneClass();
                     hxhelppane.DisplayTask(helpCommand);

@@ -20,6 +20,7 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
         /// ref to Navigate.
         /// </summary>
         object oBrowserNavFlags, oFrame, vPost, vHeader;
+        Exception navigationError;
 
 		public override void Execute(ref object commandData)
         {
@@ -50,10 +51,15 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                 // The second element becomes the POST body as ASCII bytes, so non-ASCII characters
                 // are not kept.
                 vPost = Encoding.ASCII.GetBytes(arguments[1]);
-                // Navigation runs on its own thread and is not awaited. A failure there is not
-                // recorded in the exit code.
+                // Navigation runs on its own thread and is waited for. A failure that the policy
+                // propagates is thrown here, so the catch below records it in the exit code.
                 Thread thread = new Thread(WebNavigate);
                 thread.Start();
+                thread.Join();
+                if (navigationError != null)
+                {
+                    throw navigationError;
+                }
                         }
                 }
                 else if (commandData != null)
@@ -82,7 +88,7 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
         }
 
         /// <summary>
-        /// Runs on a worker thread, so any exception it rethrows is never seen by Execute.
+        /// Runs on a worker thread, so a failure to rethrow is kept for Execute to throw.
         /// </summary>
         private void WebNavigate()
         {
@@ -98,7 +104,7 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                 if (handleException)
                 {
                     Log.Info("WebNavigate() failed, throwing Exception...Exit Info:" + UniversalLauncher.ExitInfo);
-                    throw new Exception("WebNavigate() failed !", ex);
+                    navigationError = new Exception("WebNavigate() failed !", ex);
                 }
             }
         }

@@ -41,9 +41,9 @@ namespace taltaVel.Utilities.Launcher.Rules
         /// <returns>true if the rule passes, false otherwise</returns>
         public Boolean ULFileReadPermissionRule()
         {
-            // Unrestricted grants every access; setting AllLocalFiles to Read then fixes local
-            // file access to read only.
-            FileIOPermission fileReadPermission = new FileIOPermission(PermissionState.Unrestricted);
+            // Starts with no access; setting AllLocalFiles to Read then asks for read access to
+            // local files only.
+            FileIOPermission fileReadPermission = new FileIOPermission(PermissionState.None);
             fileReadPermission.AllLocalFiles = FileIOPermissionAccess.Read;
             try 
             {
