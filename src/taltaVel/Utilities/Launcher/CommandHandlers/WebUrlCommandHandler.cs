@@ -88,7 +88,8 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
         }
 
         /// <summary>
-        /// Runs on a worker thread, so a failure to rethrow is kept for Execute to throw.
+        /// Runs on a worker thread, so a failure that the policy propagates is kept for Execute to
+        /// throw.
         /// </summary>
         private void WebNavigate()
         {
