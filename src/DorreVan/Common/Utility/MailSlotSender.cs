@@ -23,9 +23,8 @@ namespace DorreVan.Common.Utility
         public bool SendMessageToMailSlot(string _message)
         {
             IntPtr handle = IntPtr.Zero;
-            // Flags are GENERIC_WRITE (0x40000000), FILE_SHARE_READ (1), OPEN_EXISTING (3) and
-            // FILE_ATTRIBUTE_NORMAL (0x80). This fails when no reader has created the slot.
-            handle = CreateFile(nameMailSlot, 0x40000000, 1, IntPtr.Zero, 3, 0x80, IntPtr.Zero);
+            // This fails when no reader has created the slot.
+            handle = CreateFile(nameMailSlot, (uint)DESIRED_ACCESS.GENERIC_WRITE, (uint)SHARE_MODE.FILE_SHARE_READ, IntPtr.Zero, (uint)CREATION_DISPOSITION.OPEN_EXISTING, (uint)FLAGSANDATTRIBUTES.FILE_ATTRIBUTE_NORMAL, IntPtr.Zero);
             if (handle == INVALID_HANDLE_VALUE)
             {
                 Marshal.GetLastWin32Error();

@@ -489,7 +489,7 @@ namespace DorreVan.Common.Utility
                 // FileNotFoundException with the code in the message.
                 if (!File.Exists(tmpModPath.Replace(Constants.QuotesCharacter, Constants.SingleSpaceString).Trim()))
                 {
-                    UniversalLauncher.exitCode = 8003;
+                    UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.FileNotExist;
                     UniversalLauncher.exitInfo = Constants.FileNameStr + modPath + Environment.NewLine + UniversalLauncher.exitInfo;
 
 
@@ -499,7 +499,7 @@ namespace DorreVan.Common.Utility
             }
             else
             {
-                UniversalLauncher.exitCode = 8006;
+                UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.PathResolveFailure;
                 // Reports the original input, since there is no resolved path to name.
                 UniversalLauncher.exitInfo = Constants.FileNameStr + path + Environment.NewLine + UniversalLauncher.exitInfo;
 
@@ -673,14 +673,14 @@ namespace DorreVan.Common.Utility
 
                     if (!File.Exists(tmpReturnVal.Replace(Constants.QuotesCharacter, Constants.SingleSpaceString)))
                     {
-                        UniversalLauncher.exitCode = 8003;
+                        UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.FileNotExist;
                         UniversalLauncher.exitInfo = Constants.FileNameStr + returnVal + Environment.NewLine + UniversalLauncher.exitInfo;
                         return false;
                     }
                 }
                 else
                 {
-                    UniversalLauncher.exitCode = 8006;
+                    UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.PathResolveFailure;
                     UniversalLauncher.exitInfo = Constants.FileNameStr + parameter + Environment.NewLine + UniversalLauncher.exitInfo;
                     return false;
                 }

@@ -32,9 +32,9 @@ namespace DorreVan.Common.Utility
                 executor.Execute(ref handler, ref commandData);
                 return true;
             }
-            // For null input this sets exit code 0x1f42 (8002) and puts the null-argument message
+            // For null input this sets exit code 8002 and puts the null-argument message
             // in front of the existing exitInfo.
-            UniversalLauncher.exitCode = 0x1f42;
+            UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.InvalidArgs;
             UniversalLauncher.exitInfo = Constants.NullArgumentMessage + Environment.NewLine + UniversalLauncher.exitInfo;
             Log.Info("commandData is null, throwing ArgumentNullException with these details... " + UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo);
             throw new ArgumentNullException(UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo);

@@ -139,7 +139,7 @@ namespace DorreVan.Common.Utility
             {
                 // exitInfo holds only the null-argument message, not text left by an earlier
                 // launch. The exception text carries the code, the colon separator and exitInfo.
-                exitCode = 8002;
+                exitCode = (int)Constants.ExitCodeUL.InvalidArgs;
                 exitInfo = Constants.NullArgumentMessage + Environment.NewLine;
                 Log.Info("throwing ArgumentNullException with Details:" + exitCode + Constants.ColonString + exitInfo);
                 throw new ArgumentNullException(exitCode + Constants.ColonString + exitInfo);
@@ -165,7 +165,7 @@ namespace DorreVan.Common.Utility
             }
             else
             {
-                exitCode = 8002;
+                exitCode = (int)Constants.ExitCodeUL.InvalidArgs;
                 exitInfo = Constants.NullArgumentMessage + Environment.NewLine;
                 Log.Info("throwing ArgumentNullException with Details:" + exitCode + Constants.ColonString + exitInfo);
                 throw new ArgumentNullException(exitCode + Constants.ColonString + exitInfo);
@@ -217,7 +217,7 @@ namespace DorreVan.Common.Utility
             }
             else
             {
-                exitCode = 8002;
+                exitCode = (int)Constants.ExitCodeUL.InvalidArgs;
                 exitInfo = Constants.NullArgumentMessage + Environment.NewLine;
                 Log.Info("commandData is null, throwing ArgumentNullException..." + exitCode + Constants.ColonString + exitInfo);
                 throw new ArgumentNullException(exitCode + Constants.ColonString + exitInfo);

@@ -91,7 +91,7 @@ namespace taltaVel.Utilities.Launcher
             {
                 // ExitInfo holds only the null-argument message, not what the previous launch
                 // left.
-                UniversalLauncher.exitCode = 8002; //"Exception Code for Arg Null exception";
+                UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.InvalidArgs; //"Exception Code for Arg Null exception";
                 UniversalLauncher.exitInfo = Constants.NullArgumentMessage + System.Environment.NewLine;
                 Log.Info("throwing ArgumentNullException with Details:" +
                      UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo);
@@ -122,7 +122,7 @@ namespace taltaVel.Utilities.Launcher
             }
             else
             {
-                UniversalLauncher.exitCode = 8002; //"Exception Code for Arg Null exception";
+                UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.InvalidArgs; //"Exception Code for Arg Null exception";
                 UniversalLauncher.exitInfo = Constants.NullArgumentMessage + System.Environment.NewLine;
                 Log.Info("throwing ArgumentNullException with Details:" +
                      UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo);
@@ -165,7 +165,7 @@ namespace taltaVel.Utilities.Launcher
             }
             else
             {
-                UniversalLauncher.exitCode = 8002;
+                UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.InvalidArgs;
                 UniversalLauncher.exitInfo = Constants.NullArgumentMessage + System.Environment.NewLine;
                 Log.Info("commandData is null, throwing ArgumentNullException..." +
                     UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo);

@@ -46,7 +46,7 @@ namespace DorreVan.Common.Utility.Rules
             }
             catch (SecurityException soex)
             {
-                UniversalLauncher.exitCode = 8005;
+                UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.SecurityRulesFailed;
                 UniversalLauncher.exitInfo = Constants.FileReadPermFail + Environment.NewLine + UniversalLauncher.exitInfo;
 
                 // Log the exception, check whether to re-throw the exception or not.
@@ -75,7 +75,7 @@ namespace DorreVan.Common.Utility.Rules
             }
             catch (SecurityException soex)
             {
-                UniversalLauncher.exitCode = 8005;
+                UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.SecurityRulesFailed;
                 UniversalLauncher.exitInfo = Constants.EnvReadPermFail + Environment.NewLine + UniversalLauncher.exitInfo;
 
                 // Log the exception, check whether to re-throw the exception or not.
@@ -106,7 +106,7 @@ namespace DorreVan.Common.Utility.Rules
             }
             catch (SecurityException soex)
             {
-                UniversalLauncher.exitCode = 8005;
+                UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.SecurityRulesFailed;
                 UniversalLauncher.exitInfo = Constants.MyCompZonePermFail + Environment.NewLine + UniversalLauncher.exitInfo;
 
                 // Log the exception, check whether to re-throw the exception or not.

@@ -51,7 +51,7 @@ namespace taltaVel.Utilities.Launcher.Rules
             }
             catch (SecurityException se) 
             {
-                UniversalLauncher.exitCode = 8005;
+                UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.SecurityRulesFailed;
                 UniversalLauncher.exitInfo = Constants.FileReadPermFail + System.Environment.NewLine + UniversalLauncher.exitInfo;
                 // HandleException always returns false in the shown logger, so this returns false
                 // rather than rethrowing.
@@ -77,7 +77,7 @@ namespace taltaVel.Utilities.Launcher.Rules
             }
             catch (SecurityException se)
             {
-                UniversalLauncher.exitCode = 8005;
+                UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.SecurityRulesFailed;
                 UniversalLauncher.exitInfo = Constants.EnvReadPermFail + System.Environment.NewLine + UniversalLauncher.exitInfo;
                 Boolean handled = Log.HandleException(se, MethodBase.GetCurrentMethod().DeclaringType);
                 if (handled)
@@ -103,7 +103,7 @@ namespace taltaVel.Utilities.Launcher.Rules
             }
             catch (SecurityException se)
             {
-                UniversalLauncher.exitCode = 8005;
+                UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.SecurityRulesFailed;
                 UniversalLauncher.exitInfo = Constants.MyCompZonePermFail + System.Environment.NewLine + UniversalLauncher.exitInfo;
                 Boolean handled = Log.HandleException(se, MethodBase.GetCurrentMethod().DeclaringType);
                 if (handled)
