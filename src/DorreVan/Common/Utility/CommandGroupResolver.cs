@@ -18,7 +18,7 @@ namespace DorreVan.Common.Utility
             if (commandData is string[])
             {
                 string[] cData = commandData as string[];
-                protocolString = cData[0] as string;
+                protocolString = cData[0];
             }
             else
             {

@@ -149,8 +149,7 @@ namespace DorreVan.Common.Utility
         /// <returns>Returns string array or null if the data can't be split</returns>
         public static string[] SplitString(string data, string delim)
         {
-            string tmpDelim = delim;
-            char[] delimCh = tmpDelim.ToCharArray();
+            char[] delimCh = delim.ToCharArray();
             string[] splittedData = null;
 
             // Every character of delim is a separator on its own, and adjacent separators give
@@ -381,7 +380,6 @@ namespace DorreVan.Common.Utility
                             if (modified_path.IndexOf(Constants.ProgramFilesWow64Mode) < 0 && Is64bitOS)
                             {
                                 string modified_tmpPath = modified_path.Replace(Constants.ProgramFiles, Constants.ProgramFilesWow64Mode).Trim();
-                                extension = null;
                                 extension = ResolveExtension(modified_tmpPath);
                                 // With no PATHEXT match, the swapped path must exist as written;
                                 // otherwise it is tested with the matched extension.
@@ -588,7 +586,6 @@ namespace DorreVan.Common.Utility
                                 if (modified_path.IndexOf(Constants.ProgramFilesWow64Mode) < 0 && Is64bitOS)
                                 {
                                     string modified_tmpPath = modified_path.Replace(Constants.ProgramFiles, Constants.ProgramFilesWow64Mode).Trim();
-                                    extension = null;
                                     extension = ResolveExtension(modified_tmpPath);
                                     if (extension == null && File.Exists(modified_tmpPath.Replace(Constants.QuotesCharacter, Constants.SingleSpaceString).Trim()))
                                     {
@@ -806,10 +803,10 @@ namespace DorreVan.Common.Utility
         {
 
             // Standard %NAME% expansion runs first; names not defined are left as written.
-            strToExpand = Environment.ExpandEnvironmentVariables(strToExpand.ToString());
+            strToExpand = Environment.ExpandEnvironmentVariables(strToExpand);
             IDictionary iEnvDists = Environment.GetEnvironmentVariables();
             int substrCount = 0;
-            string strRetValue = strToExpand.ToString();
+            string strRetValue = strToExpand;
             // A name directly wrapped by one of these openers and closers is replaced too, with
             // the wrapping characters removed: "[windir]\app" becomes the windir value followed by
             // \app. The opener and closer need not match each other.
@@ -825,14 +822,11 @@ namespace DorreVan.Common.Utility
                 {
                     for (int j = 0; j < substrCount; j++)
                     {
-                        int indexOfStrKey = -1;
-                        int tmpIndex = -1;
-                        tmpIndex = strRetValue.ToLowerInvariant().IndexOf(strKey.ToLowerInvariant());
+                        int indexOfStrKey = strRetValue.ToLowerInvariant().IndexOf(strKey.ToLowerInvariant());
                         //Following condition to be added to handle such files, where substring env variables are present (e.g. "xxx\xxx\programfiles(x86)")
-                        indexOfStrKey = tmpIndex;
                         // The name must have a character before it and one after it, so a name at
                         // the very start or end of the text is never replaced here.
-                        if (tmpIndex > 0 && indexOfStrKey + strKey.Length < strRetValue.Length)
+                        if (indexOfStrKey > 0 && indexOfStrKey + strKey.Length < strRetValue.Length)
                         {
                             if ((strRetValue.Substring(indexOfStrKey - 1, 1).IndexOfAny(startDels)) != -1 && (strRetValue.Substring(indexOfStrKey + strKey.Length, 1).IndexOfAny(endDels)) != -1)
                             {
@@ -1134,7 +1128,7 @@ namespace DorreVan.Common.Utility
             if (parameters != null)
                 if (parameters.Trim() != string.Empty)
                     info.Parameters = parameters;
-            info.Show = (uint)SW_NORMAL;
+            info.Show = SW_NORMAL;
 
             if (!ShellExecuteEx(ref info))
             {

@@ -16,7 +16,6 @@ namespace DorreVan.Common.Utility
         {
             if (commandData != null)
             {
-                SecurityValidator validator = new SecurityValidator();
                 if (!SecurityValidator.Validate(ref commandData))
                 {
                     Log.Info("SecurityValidator.Validate(ref commandData) returned false, throwing SecurityException...");

@@ -45,7 +45,7 @@ namespace taltaVel.Utilities.Launcher
                 {
                     // Format takes a ref object, so the string is boxed into a local to leave
                     // commandDataArray untouched.
-                    object fName = Convert.ChangeType(firstLine, typeof (object));
+                    object fName = firstLine;
 
                     commandFormatter.Format(ref fName);
                     // Format may return either a single string or a List<String>, and both shapes

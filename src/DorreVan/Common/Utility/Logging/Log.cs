@@ -24,7 +24,7 @@ namespace DorreVan.Common.Utility.Logging
                 Logger.GetLogHandler().LogInfo(System.String.Empty, (Exception)message);
 
             if (message is string)
-                Logger.GetLogHandler().LogInfo((String)"Universal Launcher : " + (String)message);
+                Logger.GetLogHandler().LogInfo("Universal Launcher : " + message);
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace DorreVan.Common.Utility.Logging
                 Logger.GetLogHandler().LogInfo(System.String.Empty, (Exception)message);
 
             if (message is string)
-                Logger.GetLogHandler().LogInfo((String)"Universal Launcher : " + (String)message);
+                Logger.GetLogHandler().LogInfo("Universal Launcher : " + message);
         }
 
         public static void Error(Object message)
@@ -46,7 +46,7 @@ namespace DorreVan.Common.Utility.Logging
                 Logger.GetLogHandler().LogError(System.String.Empty, (Exception)message);
 
             if (message is string)
-                Logger.GetLogHandler().LogError((String)"Universal Launcher : " + (String)message);
+                Logger.GetLogHandler().LogError("Universal Launcher : " + message);
         }
 
         public static void Fatal(Object message)
@@ -55,7 +55,7 @@ namespace DorreVan.Common.Utility.Logging
                 Logger.GetLogHandler().LogFatal(System.String.Empty, (Exception)message);
 
             if (message is string)
-                Logger.GetLogHandler().LogFatal((String)"Universal Launcher : " + (String)message);
+                Logger.GetLogHandler().LogFatal("Universal Launcher : " + message);
         }
 
         /// <summary>
