@@ -1068,9 +1068,9 @@ namespace DorreVan.Common.Utility
         /// Launches the 64 bit process for the given path and parameters.
         /// </summary>
         /// <param name="path">Path to be used for the process exe</param>
-        /// <param name="parmeters">parameters to passed for the process exe invocation.</param>
+        /// <param name="parameters">parameters to passed for the process exe invocation.</param>
         /// <returns>boolean indicating whether the launch was successful or not.</returns>
-        public static bool Launchx64(string path, string parmeters)
+        public static bool Launchx64(string path, string parameters)
         {
             bool success = true;
             IntPtr oldValue = IntPtr.Zero;
@@ -1080,7 +1080,7 @@ namespace DorreVan.Common.Utility
                 // Launches only once redirection is off, so System32 is the real one.
                 if (Wow64DisableWow64FsRedirection(ref oldValue))
                 {
-                    ShellLaunch(path, parmeters);
+                    ShellLaunch(path, parameters);
                 }
                 else
                 {

@@ -11,26 +11,26 @@ namespace DorreVan.Common.Utility.CommandHandlers
 
         public override void Execute(ref object commandData)
         {
-            string executionSring = null;
+            string executionString = null;
             try
             {
                 if (commandData is string[])
                 {
                     if ((commandData as string[])[0] != null)
                     {
-                        executionSring = (commandData as string[])[0];
+                        executionString = (commandData as string[])[0];
                     }
                 }
                 else if (commandData != null)
                 {
-                    executionSring = commandData.ToString();
+                    executionString = commandData.ToString();
                 }
 
-                // A null executionSring throws here and is reported as ECCategoryNavFailed. Text
+                // A null executionString throws here and is reported as ECCategoryNavFailed. Text
                 // without the protocol does nothing and still counts as success.
-                if (executionSring.IndexOf(Constants.ECCategoryProtocol) != -1)
+                if (executionString.IndexOf(Constants.ECCategoryProtocol) != -1)
                 {
-                    string categoryString = executionSring.Replace(Constants.ECCategoryProtocol, Constants.SingleSpaceString).Trim();
+                    string categoryString = executionString.Replace(Constants.ECCategoryProtocol, Constants.SingleSpaceString).Trim();
                     ULUtilities.GotoECCategory(categoryString);
                 }
             }
@@ -38,7 +38,7 @@ namespace DorreVan.Common.Utility.CommandHandlers
             {
                 UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.ECCategoryNavFailed;
                 // New detail is prepended, so the most recent failure reads first in exitInfo.
-                UniversalLauncher.exitInfo = Constants.CommandDataStr + (executionSring != null ? executionSring : string.Empty)
+                UniversalLauncher.exitInfo = Constants.CommandDataStr + (executionString != null ? executionString : string.Empty)
                     + Constants.SingleSpaceString + System.Environment.NewLine + UniversalLauncher.exitInfo;
                 Log.Error(UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo + Constants.ColonString + e);
                 // Only the logging policy decides whether the failure propagates to the caller.

@@ -16,19 +16,19 @@ namespace DorreVan.Common.Utility.CommandHandlers
         /// </summary>
         public override void Execute(ref object commandData)
         {
-            string executionSring = null;
+            string executionString = null;
             try
             {
                 if (commandData is string[])
                 {
                     if ((commandData as string[])[0] != null)
                     {
-                        executionSring = (commandData as string[])[0];
+                        executionString = (commandData as string[])[0];
                     }
                 }
                 else if (commandData != null)
                 {
-                    executionSring = commandData.ToString();
+                    executionString = commandData.ToString();
                 }
 
             }
@@ -36,7 +36,7 @@ namespace DorreVan.Common.Utility.CommandHandlers
             {
                 UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.WebSearchFailed;
 
-                UniversalLauncher.exitInfo = Constants.CommandDataStr + (executionSring != null ? executionSring : string.Empty)
+                UniversalLauncher.exitInfo = Constants.CommandDataStr + (executionString != null ? executionString : string.Empty)
                     + Constants.SingleSpaceString + System.Environment.NewLine + UniversalLauncher.exitInfo;
                 Log.Error(UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo + Constants.ColonString + e);
                 bool reThrow = Log.HandleException(e, "Propagate Policy");

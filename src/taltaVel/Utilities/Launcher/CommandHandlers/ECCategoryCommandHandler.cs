@@ -31,8 +31,8 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                 // line then throws, which is reported as ECCategoryNavFailed.
                 if (ecCat.IndexOf(Constants.ECCategoryProtocol) != -1)
                 {
-                    String eccat = ecCat.Replace(Constants.ECCategoryProtocol, Constants.SingleSpaceString).Trim();
-                    ULUtilities.GotoECCategory(eccat);
+                    String categoryString = ecCat.Replace(Constants.ECCategoryProtocol, Constants.SingleSpaceString).Trim();
+                    ULUtilities.GotoECCategory(categoryString);
                 }
             }
             catch (Exception ex)
@@ -43,8 +43,8 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                 UniversalLauncher.exitInfo = Constants.CommandDataStr + ((ecCat != null) ? ecCat : String.Empty) + Constants.SingleSpaceString + Environment.NewLine + UniversalLauncher.exitInfo;
                 Log.Error((UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo + Constants.ColonString + ex));
                 // The logging policy decides whether the failure is rethrown or only recorded.
-                Boolean handleException = Log.HandleException(ex, "Propagate Policy");
-                if (handleException)
+                Boolean reThrow = Log.HandleException(ex, "Propagate Policy");
+                if (reThrow)
                 {
                     Log.Info("Throwing Exception...Exit Info:" + UniversalLauncher.ExitInfo);
                     throw new Exception(UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo + Constants.ColonString + ex.Message);

@@ -29,15 +29,15 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                 if (commandData is List<String>)
                 {
                     // Works on a copy, so the caller's list is never modified.
-                    List<String> eventCommandDataList = new List<String>();
-                    eventCommandDataList.AddRange(commandData as List<String>);
+                    List<String> commandDataList = new List<String>();
+                    commandDataList.AddRange(commandData as List<String>);
 
                     Process process = null;
                     ProcessStartInfo psi = null;
                     try
                     {
                         psi = new ProcessStartInfo();
-                        psi.FileName = eventCommandDataList[0];
+                        psi.FileName = commandDataList[0];
                         try
                         {
                             // This only sets the working directory. A path that can't be parsed,
@@ -51,9 +51,9 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                             //Ignore if any exception occured and move on.
                         }
 
-                        if (eventCommandDataList.Count > 1)
+                        if (commandDataList.Count > 1)
                         {
-                            psi.Arguments = eventCommandDataList[1];
+                            psi.Arguments = commandDataList[1];
                         }
 
                         // Direct CreateProcess is tried first, and the shell is used only as the
@@ -102,8 +102,8 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                         Log.Error("Expected Exception occured-" + ex + "\n\r Trying with UseShellExecute=true;");
                         // When the policy says to propagate, the shell retry is skipped
                         // completely.
-                        Boolean handleException = Log.HandleException(ex, MethodBase.GetCurrentMethod().DeclaringType);
-                        if (handleException)
+                        Boolean reThrow = Log.HandleException(ex, MethodBase.GetCurrentMethod().DeclaringType);
+                        if (reThrow)
                         {
                             throw;
                         }

@@ -47,8 +47,8 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                 UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.HelpLaunchFailed;
                 UniversalLauncher.exitInfo = Constants.CommandDataStr + ((helpCommand != null) ? helpCommand : String.Empty) + Constants.SingleSpaceString + Environment.NewLine + UniversalLauncher.exitInfo;
                 Log.Error((UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo + Constants.ColonString + ex));
-                Boolean handleException = Log.HandleException(ex, "Propagate Policy");
-                if (handleException)
+                Boolean reThrow = Log.HandleException(ex, "Propagate Policy");
+                if (reThrow)
                 {
                     Log.Info("Execution failed, throwing Exception...");
                     throw new Exception(UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo + Constants.ColonString + ex.Message);

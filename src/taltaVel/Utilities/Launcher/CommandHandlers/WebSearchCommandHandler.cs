@@ -34,8 +34,8 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                 UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.WebSearchFailed;
                 UniversalLauncher.exitInfo = Constants.CommandDataStr + ((webSearchStr != null) ? webSearchStr : String.Empty) + Constants.SingleSpaceString + Environment.NewLine + UniversalLauncher.exitInfo;
                 Log.Error((UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo + Constants.ColonString + ex));
-                Boolean handleException = Log.HandleException(ex, "Propagate Policy");
-                if (handleException)
+                Boolean reThrow = Log.HandleException(ex, "Propagate Policy");
+                if (reThrow)
                 {
                     Log.Info("Throwing Exception...Exit Info:" + UniversalLauncher.ExitInfo);
                     throw new Exception(UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo + Constants.ColonString + ex.Message);

@@ -72,8 +72,8 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
                 UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.WebURLLaunchFailed;
                 UniversalLauncher.exitInfo = Constants.CommandDataStr + ((commandData != null) ? commandData.ToString() : String.Empty) + Constants.SingleSpaceString + Environment.NewLine + UniversalLauncher.exitInfo;
                 Log.Error((UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo + Constants.ColonString + ex));
-                Boolean handleException = Log.HandleException(ex, "Propagate Policy");
-                if (handleException)
+                Boolean reThrow = Log.HandleException(ex, "Propagate Policy");
+                if (reThrow)
                 {
                     Log.Info("Throwing Exception...Exit Info:" + UniversalLauncher.ExitInfo);
                     throw new Exception(UniversalLauncher.exitCode + Constants.ColonString + UniversalLauncher.exitInfo + Constants.ColonString + ex.Message);
@@ -101,8 +101,8 @@ namespace taltaVel.Utilities.Launcher.CommandHandlers
             catch (Exception ex)
             {
                 Log.Error("WebNavigate() failed !, URL:" + url + ", Exception: " + ex);
-                Boolean handleException = Log.HandleException(ex, "Propagate Policy");
-                if (handleException)
+                Boolean reThrow = Log.HandleException(ex, "Propagate Policy");
+                if (reThrow)
                 {
                     Log.Info("WebNavigate() failed, throwing Exception...Exit Info:" + UniversalLauncher.ExitInfo);
                     navigationError = new Exception("WebNavigate() failed !", ex);

@@ -34,9 +34,9 @@ namespace taltaVel.Utilities.Launcher.Parsers
 
         public static void ParseQuotes(ref Object commandData)
         {
-            Int32 commandDataLength = commandData.ToString().CharCountOf(Constants.QuotesCharacter);
+            Int32 quotesCount = commandData.ToString().CharCountOf(Constants.QuotesCharacter);
             // Zero quotes is fine; an odd count such as 3 means an unmatched quote.
-            if (commandDataLength != 0 && commandDataLength % 2 != 0)
+            if (quotesCount != 0 && quotesCount % 2 != 0)
             {
                 // Despite the message, nothing is thrown; an unmatched quote is only logged and
                 // parsing continues.

@@ -55,8 +55,8 @@ namespace taltaVel.Utilities.Launcher.Rules
                 UniversalLauncher.exitInfo = Constants.FileReadPermFail + System.Environment.NewLine + UniversalLauncher.exitInfo;
                 // HandleException always returns false in the shown logger, so this returns false
                 // rather than rethrowing.
-                Boolean handled = Log.HandleException(se, MethodBase.GetCurrentMethod().DeclaringType);
-                if (handled)
+                Boolean reThrow = Log.HandleException(se, MethodBase.GetCurrentMethod().DeclaringType);
+                if (reThrow)
                 { throw; }
                 else
                 { return false; }
@@ -79,8 +79,8 @@ namespace taltaVel.Utilities.Launcher.Rules
             {
                 UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.SecurityRulesFailed;
                 UniversalLauncher.exitInfo = Constants.EnvReadPermFail + System.Environment.NewLine + UniversalLauncher.exitInfo;
-                Boolean handled = Log.HandleException(se, MethodBase.GetCurrentMethod().DeclaringType);
-                if (handled)
+                Boolean reThrow = Log.HandleException(se, MethodBase.GetCurrentMethod().DeclaringType);
+                if (reThrow)
                 { throw; }
                 else
                 { return false; }
@@ -105,8 +105,8 @@ namespace taltaVel.Utilities.Launcher.Rules
             {
                 UniversalLauncher.exitCode = (int)Constants.ExitCodeUL.SecurityRulesFailed;
                 UniversalLauncher.exitInfo = Constants.MyCompZonePermFail + System.Environment.NewLine + UniversalLauncher.exitInfo;
-                Boolean handled = Log.HandleException(se, MethodBase.GetCurrentMethod().DeclaringType);
-                if (handled)
+                Boolean reThrow = Log.HandleException(se, MethodBase.GetCurrentMethod().DeclaringType);
+                if (reThrow)
                 { throw; }
                 else
                 { return false; }
