@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// One test a job of the launcher, each through UniversalLauncher.Instance.Launch as its callers
+    /// Tests of what the launcher does, each through UniversalLauncher.Instance.Launch as its callers
     /// call it, on scripts and a local HTTP listener that the tests make themselves.
     /// </summary>
     public class LauncherTests : IDisposable
@@ -95,7 +95,7 @@ namespace Tests
         #endregion
 
         [Fact]
-        public void Job01_LaunchesAProgramWithItsArguments()
+        public void LaunchesAProgramWithItsArguments()
         {
             string tools = Path.Combine(dir, "My Tools");
             string tool = Script(tools, "tool.sh");
@@ -115,7 +115,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job01_FindsTheProgramOnPathWithPathExtAndAfterExpansion()
+        public void FindsTheProgramOnPathWithPathExtAndAfterExpansion()
         {
             Script(dir, "tool.sh");
             string join = Script(dir, "join.sh", "IFS='|'\n");
@@ -140,7 +140,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job02_WaitsForTheEndOrAtMostTheGivenTime()
+        public void WaitsForTheEndOrAtMostTheGivenTime()
         {
             string tool = Script(dir, "slow.sh", "sleep 2\n");
             Stopwatch watch = Stopwatch.StartNew();
@@ -165,7 +165,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job03_ImportsARegFileSilently()
+        public void ImportsARegFileSilently()
         {
             string bin = Path.Combine(dir, "bin");
             Script(bin, "regedit.exe");
@@ -180,7 +180,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job04_ShowsAHelpTopic()
+        public void ShowsAHelpTopic()
         {
             UniversalLauncher.Instance.Launch("mshelp://host/topic", true, -1);
 
@@ -189,7 +189,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job05_SearchesHelpAndShowsNothingForAnEmptySearch()
+        public void SearchesHelpAndShowsNothingForAnEmptySearch()
         {
             UniversalLauncher.Instance.Launch("helpsearch://printer drivers", true, -1);
             Assert.Equal(0, UniversalLauncher.ExitCode);
@@ -202,17 +202,17 @@ namespace Tests
         }
 
         [Fact]
-        public void Job06_ResolvesAWebSearchToItsGroupWhichStartsNothing()
+        public void ResolvesAWebSearchToItsGroupWhichStartsNothing()
         {
             UniversalLauncher.Instance.Launch("websearch://host/q", true, -1);
 
-            // Handed to the shell as an address, it would end in 8010 here (see Job07).
+            // Handed to the shell as an address, it would end in 8010 here (see HandsAnAddressToTheShell).
             Assert.Equal(0, UniversalLauncher.ExitCode);
             Assert.Equal("", output.ToString());
         }
 
         [Fact]
-        public void Job07_HandsAnAddressToTheShell()
+        public void HandsAnAddressToTheShell()
         {
             string url = "http://127.0.0.1:" + FreePort() + "/page";
 
@@ -244,7 +244,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job08_PostsFormDataInANewBrowserWindow()
+        public void PostsFormDataInANewBrowserWindow()
         {
             string url = "http://127.0.0.1:" + FreePort() + "/form";
 
@@ -256,7 +256,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job09_ChecksTheAddressBeforeLaunching()
+        public void ChecksTheAddressBeforeLaunching()
         {
             int port = FreePort();
             string prefix = "http://127.0.0.1:" + port + "/";
@@ -304,7 +304,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job10_SendsTheRunningAppToASupportCategory()
+        public void SendsTheRunningAppToASupportCategory()
         {
             Environment.SetEnvironmentVariable("MAILSLOT_DIR", dir);
             string slot = Path.Combine(dir, "hp_advisor_mailslot");
@@ -320,7 +320,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job11_ReportsFailures()
+        public void ReportsFailures()
         {
             ArgumentNullException nullCommand = Assert.Throws<ArgumentNullException>(() => UniversalLauncher.Instance.Launch((object)null));
             Assert.StartsWith("8002:", nullCommand.ParamName);
@@ -335,7 +335,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job12_TellsWhetherACommandCanBeLaunched()
+        public void TellsWhetherACommandCanBeLaunched()
         {
             string tool = Script(dir, "tool.sh");
 
