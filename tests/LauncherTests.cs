@@ -206,7 +206,8 @@ namespace Tests
         {
             UniversalLauncher.Instance.Launch("websearch://host/q", true, -1);
 
-            // Handed to the shell as an address, it would end in 8010 here (see HandsAnAddressToTheShell).
+            // Handed to the shell as an address, it would end in 8010 here (see
+            // HandsAnAddressToTheShell).
             Assert.Equal(0, UniversalLauncher.ExitCode);
             Assert.Equal("", output.ToString());
         }
